@@ -164,9 +164,9 @@ public class LayerConfirmBehaviour : MonoBehaviour
 
 	private void SayClose()
 	{
-		// Ids 0 to 4, 7 and 8 go back to the play layer. Id 7 also falls through to the knowledge
+		// Ids 0 to 4 and 7 go back to the play layer. Id 7 also falls through to the knowledge
 		// block below.
-		if(layerId != 5 && layerId != 6 && layerId != 9 && layerId != 10 && layerId != 11)
+		if(layerId != 5 && layerId != 6 && layerId != 8 && layerId != 9 && layerId != 10 && layerId != 11)
 		{
 			layerPlayBehaviour.currentLayer = 2;
 			layerPlayBehaviour.ShowObject();
@@ -189,7 +189,7 @@ public class LayerConfirmBehaviour : MonoBehaviour
 			layerKnowledgeBehaviour.ShowTexts();
 		}
 
-		if(layerId == 10 || layerId == 11)
+		if(layerId == 8 || layerId == 10 || layerId == 11)
 		{
 			layerMenuBehaviour.currentLayer = 2;
 		}
@@ -243,7 +243,8 @@ public class LayerConfirmBehaviour : MonoBehaviour
 				gameDatas.setCurrentQuestion(-1);
 				gameDatas.saveDatas();
 				gameController.UpdateDiamond(-1);
-				layerPlayBehaviour.currentLayer = 1;
+				layerPlayBehaviour.currentLayer = 2;
+				layerPlayBehaviour.ShowObject();
 
 				layerPlayBehaviour.HideBoxs();
 				layerPlayBehaviour.DefineNextQuestion();
@@ -258,6 +259,8 @@ public class LayerConfirmBehaviour : MonoBehaviour
 		else if(layerId == 5) // NO DIAMONDS
 		{
 			gameController.ShowRewardedVideo();
+			layerPlayBehaviour.currentLayer = 2;
+			layerPlayBehaviour.ShowObject();
 			this.gameObject.SetActive(false);
 		}
 		else if(layerId == 6) // RESET GAME

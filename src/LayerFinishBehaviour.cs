@@ -125,7 +125,12 @@ public class LayerFinishBehaviour : MonoBehaviour {
     }
     void Next(){
         layerPlayBehaviour.currentLayer = 2;
-        layerPlayBehaviour.DefineNextQuestion();
+        layerPlayBehaviour.ShowObject();
+        if (gameDatas.available_Question.Count > 0){
+            layerPlayBehaviour.DefineNextQuestion();
+        }else {
+            layerPlayBehaviour.BackToMenu();
+        }
         this.gameObject.SetActive(false);
     }
     void WatchVideo(){

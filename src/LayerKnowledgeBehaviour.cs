@@ -98,7 +98,7 @@ public class LayerKnowledgeBehaviour : MonoBehaviour {
         rankC = 0;
         rankS = 0;
         unknow = 0;
-        for (int i = minId; i <= maxId; i++)
+        for (int i = minId; i < maxId; i++)
         {
             if (gameDatas.getQuestionStatus(i) == 0){
                 unknow++;

@@ -44,6 +44,7 @@ public class LayerMenuBehaviour : MonoBehaviour {
             if (Input.GetKeyUp(KeyCode.Escape))
             {
                 //Escape
+                OBJ_Layer_Confirm.SetActive(true);
                 OBJ_Layer_Confirm.transform.position = Vector2.zero;
                 layerConfirmBehaviour.RefreshLayer(10);
                 this.currentLayer = 1;
