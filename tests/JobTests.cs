@@ -40,7 +40,9 @@ public class JobTests : GameTest
 
 		Output ();
 		Spell (answer);
-		Assert.Contains ("sound: win", Output ());
+		string said = Output ();
+		Assert.Contains ("sound: win", said);
+		Assert.Contains ("ad: video", said);
 		Assert.DoesNotContain ("Finish_BTN_Next", Screen);
 		Do ("wait 1");
 		Assert.Contains ("Finish_OBJ_Title  title_perfect", Screen);
@@ -298,5 +300,17 @@ public class JobTests : GameTest
 		Assert.Contains ("Finish_BTN_Next", Screen);
 		Assert.Equal (16, Datas.getDiamonds ());
 		Assert.NotEqual (0, Datas.getQuestionStatus (id));
+	}
+
+	[Fact]
+	public void J18_TheCameraKeepsTheWorldAtAspect0_6 ()
+	{
+		UnityEngine.Screen.width = 800;
+		try {
+			Restart ();
+			Assert.Equal (2.1f, Camera.main.ScreenToWorldPoint (new Vector3 (800, 500, 0)).x, 3);
+		} finally {
+			UnityEngine.Screen.width = 600;
+		}
 	}
 }

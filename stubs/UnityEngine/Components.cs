@@ -111,7 +111,7 @@ namespace UnityEngine
 	public class Camera : Component
 	{
 		internal static Camera mainCamera;
-		public float aspect = 1f;
+		private float fixedAspect;
 		public float orthographicSize = 5f;
 
 		public Camera()
@@ -120,6 +120,15 @@ namespace UnityEngine
 		}
 
 		public static Camera main { get { return mainCamera; } }
+
+		/// <summary>
+		/// Width over height: the screen's, until it is set.
+		/// </summary>
+		public float aspect
+		{
+			get { return fixedAspect > 0 ? fixedAspect : (float)Screen.width / Screen.height; }
+			set { fixedAspect = value; }
+		}
 
 		public Vector3 ScreenToWorldPoint(Vector3 screen)
 		{
