@@ -106,8 +106,9 @@ public class RuleTests : GameTest
 		Assert.Contains ("Knowledge_TXT_Page  \"3 / 3\"", Screen);
 		Assert.Contains ("Knowledge_Entry2_Picture  picture_20", Screen);
 		Assert.DoesNotContain ("Knowledge_Entry3_Picture", Screen);
-		Assert.Null (Record.Exception (() => Do ("tap Knowledge_Entry3")));
+		Do ("tap Knowledge_Entry3");
 		Assert.Contains ("Knowledge_TXT_Page  \"3 / 3\"", Screen);
+		Assert.DoesNotContain ("Play_OBJ_Pictures", Screen);
 	}
 
 	[Fact]
