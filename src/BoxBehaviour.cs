@@ -136,7 +136,7 @@ public class BoxBehaviour : MonoBehaviour
     private void TouchOnBox(Vector2 touchPos)
     {
         // Press and release are tested separately: release always restores the look, but the
-        // letter is cleared only if the pointer is still over this box.
+        // letter is cleared only if the press was on this box and the pointer is still over it.
         if(Input.GetMouseButtonDown(0))
         {
             // Physics2D.OverlapPoint returns a single collider, so overlapping colliders can hide
@@ -149,8 +149,9 @@ public class BoxBehaviour : MonoBehaviour
 
         if(Input.GetMouseButtonUp(0))
         {
+            bool wasTouched = isTouch;
             ReleaseBox();
-            if (COL2_Box == Physics2D.OverlapPoint(touchPos))
+            if (wasTouched && COL2_Box == Physics2D.OverlapPoint(touchPos))
             {
                 ResetValue();
             }
@@ -422,16 +423,19 @@ public class BoxBehaviour : MonoBehaviour
 
     public void ActionShow()
     {
+        timeShow = 0.5f;
         AMR_Box.SetInteger("status", 1);
     }
 
     public void ActionWin()
     {
+        timeWin = 1f;
         AMR_Box.SetInteger("status", 2);
     }
 
     public void ActionFail()
     {
+        timeFail = 0.5f;
         AMR_Box.SetInteger("status", 3);
     }
 

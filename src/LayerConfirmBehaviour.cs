@@ -234,6 +234,13 @@ public class LayerConfirmBehaviour : MonoBehaviour
 				RefreshLayer(5);
 			}
 		}
+		else if(layerId == 3) // ASK FRIEND
+		{
+			gameController.FBScreenshot();
+			layerPlayBehaviour.currentLayer = 2;
+			layerPlayBehaviour.ShowObject();
+			this.gameObject.SetActive(false);
+		}
 		else if(layerId == 4) // SKIP QUESTION
 		{
 			if(gameDatas.getDiamonds() >= 1)
@@ -265,13 +272,22 @@ public class LayerConfirmBehaviour : MonoBehaviour
 		}
 		else if(layerId == 6) // RESET GAME
 		{
-			// DeleteAll wipes every key, including Diamonds. Only First is written back, and this
-			// must happen before Save.
+			// DeleteAll wipes every key. First and, as the text promises, the diamonds are written
+			// back, and this must happen before Save.
+			int diamonds = gameDatas.getDiamonds();
 			PlayerPrefs.DeleteAll();
 			gameDatas.setFirst(1);
+			gameDatas.setDiamonds(diamonds);
 			PlayerPrefs.Save();
 
 			Application.Quit();
+		}
+		else if(layerId == 7) // SHARE GOAL
+		{
+			gameController.FBKnowledge();
+			layerKnowledgeBehaviour.currentLayer = 2;
+			layerKnowledgeBehaviour.ShowTexts();
+			this.gameObject.SetActive(false);
 		}
 		else if(layerId == 8) // COMPLETE LAYER
 		{

@@ -110,15 +110,24 @@ public class LayerPlayBehaviour : MonoBehaviour
 				isWin = false;
 			}
 		}
-		// Keyboard shortcuts step questionId by one and rebuild the board. Nothing is saved, and
-		// the id must stay a valid index into POOL_Questions and SP_Players.
+		// Keyboard shortcuts step questionId by one, wrapping at both ends so it stays a valid index
+		// into POOL_Questions and SP_Players, and rebuild the board. The new entry is saved with an
+		// empty board, so Continue restores it.
 		if (Input.GetKeyUp (KeyCode.Space)) {
-			questionId++;
+			questionId = (questionId + 1) % gameDatas.POOL_Questions.Length;
 			NextPlay ();
 		}
 		if (Input.GetKeyUp (KeyCode.Z)) {
-			questionId--;
+			questionId = (questionId + gameDatas.POOL_Questions.Length - 1) % gameDatas.POOL_Questions.Length;
 			NextPlay ();
+		}
+		if (Input.GetKeyUp (KeyCode.Space) || Input.GetKeyUp (KeyCode.Z)) {
+			gameDatas.setCurrentQuestion (questionId);
+			for (int i=0; i<POOL_Boxs.Length; i++) {
+				gameDatas.setCurrentHint (i, 0);
+				gameDatas.setBoxsValue (i, "0,-1");
+			}
+			gameDatas.saveDatas ();
 		}
 	}
 
@@ -554,8 +563,9 @@ public class LayerPlayBehaviour : MonoBehaviour
 
 	public void ShowAll ()
 	{
-		// Five diamonds are charged up front, before any box is filled.
+		// Five diamonds are charged up front, before any box is filled, and count as diamonds used.
 		gameController.UpdateDiamond (-5);
+		gameDatas.setCurrentDiamondUse (gameDatas.getCurrentDiamondUse () + 5);
 
 		int boxId = -1;
 		string str_value = string.Empty;
@@ -571,6 +581,10 @@ public class LayerPlayBehaviour : MonoBehaviour
 					btnScr.HideButton ();
 					break;
 				} 
+			}
+			// No free tile holds the letter when it sits in a wrong box; the box gets it anyway.
+			if (bxScr.answer_value != str_value) {
+				bxScr.SetAnswerValue (str_value, -1);
 			}
 		}
 

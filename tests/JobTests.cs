@@ -276,16 +276,19 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J16_KeysStepThroughEntriesUnsaved ()
+	public void J16_KeysStepThroughEntriesWrappingAndSaved ()
 	{
-		StartPuzzle ();
-		int id = Datas.getCurrentQuestion ();
-		int step = id < 20 ? 1 : -1;
-		Do (step == 1 ? "key Space" : "key Z");
-		Assert.Contains ("Play_OBJ_Pictures  picture_" + (id + step).ToString ("00"), Screen);
-		Do (step == 1 ? "key Z" : "key Space");
-		Assert.Contains ("Play_OBJ_Pictures  picture_" + id.ToString ("00"), Screen);
-		Assert.Equal (id, Datas.getCurrentQuestion ());
+		SolveAllBut (20);
+		Do ("tap Menu_BTN_Play");
+		Spell (Answer ().Substring (0, 1));
+		Do ("key Space");
+		Assert.Contains ("Play_OBJ_Pictures  picture_00", Screen);
+		Assert.Empty (Letters ("Play_Box"));
+		string board = Screen;
+		Do ("tap Play_BTN_Back", "tap Menu_BTN_Play");
+		Assert.Equal (board, Screen);
+		Do ("key Z");
+		Assert.Contains ("Play_OBJ_Pictures  picture_20", Screen);
 	}
 
 	[Fact]
@@ -294,12 +297,16 @@ public class JobTests : GameTest
 		StartPuzzle ();
 		int id = Datas.getCurrentQuestion ();
 		string answer = Answer ();
+		string first = answer.Substring (0, 1);
+		// A wrong first letter, and every tile of the right one in later boxes.
+		Spell (Letters ("Play_Tile").Values.First (letter => letter != first));
+		Spell (string.Concat (Letters ("Play_Tile").Values.Where (letter => letter == first)));
 		Play.ShowAll ();
 		Do ("wait 2");
 		Assert.Equal (answer, string.Concat (Letters ("Play_Box").Values.Select (letter => letter.Substring (0, 1))));
 		Assert.Contains ("Finish_BTN_Next", Screen);
 		Assert.Equal (16, Datas.getDiamonds ());
-		Assert.NotEqual (0, Datas.getQuestionStatus (id));
+		Assert.Equal (6, Datas.getQuestionStatus (id));
 	}
 
 	[Fact]

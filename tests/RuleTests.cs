@@ -129,7 +129,7 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void ResetKeepsOnlyFirst ()
+	public void ResetKeepsOnlyFirstAndTheDiamonds ()
 	{
 		StartPuzzle ();
 		Spell (Answer ());
@@ -139,12 +139,12 @@ public class RuleTests : GameTest
 		Do ("tap Option_BTN_ResetGame", "tap Confirm_BTN_Ok");
 		Assert.True (Engine.quitRequested);
 		Assert.Equal (1, Datas.getFirst ());
-		Assert.Equal (0, Datas.getDiamonds ());
+		Assert.Equal (21, Datas.getDiamonds ());
 		Assert.Equal (0, Datas.getPlay ());
 
 		Restart ();
 		Assert.DoesNotContain ("Welcome!", Screen);
-		Assert.Contains ("Game_TXT_Diamond  \"0\"", Screen);
+		Assert.Contains ("Game_TXT_Diamond  \"21\"", Screen);
 		Assert.Equal (21, Datas.available_Question.Count);
 	}
 
