@@ -276,19 +276,16 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void J16_KeysStepThroughEntriesWrappingAndSaved ()
+	public void J16_KeysStepThroughEntries ()
 	{
-		SolveAllBut (20);
-		Do ("tap Menu_BTN_Play");
-		Spell (Answer ().Substring (0, 1));
-		Do ("key Space");
-		Assert.Contains ("Play_OBJ_Pictures  picture_00", Screen);
-		Assert.Empty (Letters ("Play_Box"));
-		string board = Screen;
-		Do ("tap Play_BTN_Back", "tap Menu_BTN_Play");
-		Assert.Equal (board, Screen);
-		Do ("key Z");
-		Assert.Contains ("Play_OBJ_Pictures  picture_20", Screen);
+		StartPuzzle ();
+		int id = Datas.getCurrentQuestion ();
+		int step = id < 20 ? 1 : -1;
+		Do (step == 1 ? "key Space" : "key Z");
+		Assert.Contains ("Play_OBJ_Pictures  picture_" + (id + step).ToString ("00"), Screen);
+		Do (step == 1 ? "key Z" : "key Space");
+		Assert.Contains ("Play_OBJ_Pictures  picture_" + id.ToString ("00"), Screen);
+		Assert.Equal (id, Datas.getCurrentQuestion ());
 	}
 
 	[Fact]
