@@ -70,7 +70,7 @@ public class BoxBehaviour : MonoBehaviour
         // takes letters, so boxes under another layer ignore taps.
         if(layerPlayBehaviour.currentLayer == 0 && isReady)
         {
-            Vector2 touchPos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector2 touchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             TouchOnBox(touchPos);
         }
 

@@ -60,7 +60,7 @@ public class ButtonCharBehaviour : MonoBehaviour
         // and the tile is shown.
         if(layerPlayBehaviour.currentLayer == 0 && isReady)
         {
-            Vector2 touchPos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector2 touchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             TouchOnButton(touchPos);
         }
 

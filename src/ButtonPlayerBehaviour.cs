@@ -61,7 +61,7 @@ public class ButtonPlayerBehaviour : MonoBehaviour
         // Input is read only while the browse layer itself is active (currentLayer 0).
         if (isReady && layerKnowledgeBehaviour.currentLayer == 0)
         {
-            Vector2 touchPos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector2 touchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             TouchOnButtons(touchPos);
         }
 

@@ -42,7 +42,7 @@ public class LayerConfirmBehaviour : MonoBehaviour
 			case 0:
 				// The pointer is read every frame, even with no press, because hover and drag
 				// decide whether a button looks pressed.
-				Vector2 posTouched = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				Vector2 posTouched = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 				TouchOnButtons(posTouched);
 
 				break;

@@ -121,7 +121,7 @@ public class LayerKnowledgeBehaviour : MonoBehaviour {
         TXT_RankB.text = "" + rankB;
         TXT_RankC.text = "" + rankC;
         TXT_Unknow.text = "" + unknow;
-        totalPage = (int)((maxId - minId - 1) / POOL_BTN_Players.Length) + 1;
+        totalPage = (maxId - minId - 1) / POOL_BTN_Players.Length + 1;
         RefreshPage();
     }
     void RefreshPage(){

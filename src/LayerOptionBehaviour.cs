@@ -61,7 +61,7 @@ public class LayerOptionBehaviour : MonoBehaviour
 	{
 		if(currentLayer == 0)
 		{
-			Vector2 touchPos = (Vector2)(Camera.main.ScreenToWorldPoint (Input.mousePosition));
+			Vector2 touchPos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 			TouchOnButtons(touchPos);
 		}
 		// State 2 is a short input lock so the touch that opened this screen cannot also press one
