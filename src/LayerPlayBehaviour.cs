@@ -256,10 +256,9 @@ public class LayerPlayBehaviour : MonoBehaviour
 	/// </summary>
 	public void DefineNextQuestion ()
 	{
-		int randIndex = -1;
 		// The int overload of Random.Range excludes the maximum, so the index falls in [0, Count).
 		// available_Question must not be empty, or index 0 is out of range.
-		randIndex = UnityEngine.Random.Range (0, gameDatas.available_Question.Count); //get question id in array
+		int randIndex = UnityEngine.Random.Range (0, gameDatas.available_Question.Count); //get question id in array
 		questionId = gameDatas.available_Question [randIndex];
 		if (gameDatas.getPlay () == 0) {
 			gameDatas.setPlay (1);
@@ -295,31 +294,31 @@ public class LayerPlayBehaviour : MonoBehaviour
 		for (int j=0; j<POOL_Buttons.Length; j++) {
 			list.Add (j);
 		}
-		int i_ = 0;
-		int int_ = 0;
+		int slotIndex = 0;
+		int letterIndex = 0;
 		// Each answer character goes to a random free button slot, and that slot is removed, so no
 		// slot is filled twice. With a 5-letter answer and 12 buttons, 5 slots get the answer
 		// letters and 7 get random fillers.
 		for (int i=0; i<POOL_Buttons.Length; i++) {
 			if (i < combined.Length) {
-				i_ = UnityEngine.Random.Range (0, list.Count);
+				slotIndex = UnityEngine.Random.Range (0, list.Count);
 				if (combined [i] != ' ') {
-					POOL_Buttons [list [i_]].GetComponent<ButtonCharBehaviour> ().SetButtonValueByString ("" + combined [i]);
+					POOL_Buttons [list [slotIndex]].GetComponent<ButtonCharBehaviour> ().SetButtonValueByString ("" + combined [i]);
 				} else {
 					// A space in a row is not placed on a button. That slot gets a random value in
 					// 0..25 instead.
-					int_ = UnityEngine.Random.Range (0, 26);
-					POOL_Buttons [list [i_]].GetComponent<ButtonCharBehaviour> ().SetButtonValueByInt (int_);
+					letterIndex = UnityEngine.Random.Range (0, 26);
+					POOL_Buttons [list [slotIndex]].GetComponent<ButtonCharBehaviour> ().SetButtonValueByInt (letterIndex);
 				}
-				list.RemoveAt (i_);
+				list.RemoveAt (slotIndex);
 			}
 			// Characters past the button count are never placed, so the three rows together must
 			// fit in POOL_Buttons.
 			if (i >= combined.Length) {
-				int_ = UnityEngine.Random.Range (0, 26);
-				i_ = UnityEngine.Random.Range (0, list.Count);
-				POOL_Buttons [list [i_]].GetComponent<ButtonCharBehaviour> ().SetButtonValueByInt (int_);
-				list.RemoveAt (i_);
+				letterIndex = UnityEngine.Random.Range (0, 26);
+				slotIndex = UnityEngine.Random.Range (0, list.Count);
+				POOL_Buttons [list [slotIndex]].GetComponent<ButtonCharBehaviour> ().SetButtonValueByInt (letterIndex);
+				list.RemoveAt (slotIndex);
 			}
 			POOL_Buttons [i].GetComponent<ButtonCharBehaviour> ().ActionShow ();
 		}
